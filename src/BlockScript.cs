@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class BlockScript : MonoBehaviour { 
 	private float speed;
-    public PoolType poolType;
+    public PoolTypeM poolType;
 
 	void Update () {
 		if (GameplayUIManager.isStart) {
@@ -14,7 +14,7 @@ public class BlockScript : MonoBehaviour {
 			// This is a per-frame step: at 60 fps that is 12 units/s, or 48 in vehicle mode.
 			transform.Translate (0,0,speed);
 			if(transform.position.z < -600){
-                ObjectPoolManager.Instance.Destroy(poolType, gameObject);
+                ObjectPoolManagerM.Instance.Destroy(poolType, gameObject);
 			}
 		}
 	}

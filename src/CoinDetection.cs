@@ -111,7 +111,7 @@ public class CoinDetection : MonoBehaviour {
                 Resources.UnloadUnusedAssets();
                 // The pool is cleared before the load because its entries refer to objects the
                 // single-mode load destroys.
-                ObjectPoolManager.Instance.objectsPool.Clear();
+                ObjectPoolManagerM.Instance.objectsPool.Clear();
                 SceneManager.LoadScene(1, LoadSceneMode.Single);
                 LoadingText.SetActive(true);
             }

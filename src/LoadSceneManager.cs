@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine.SceneManagement;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
-using DG.Tweening;
 using DragonBones;
 
 public class LoadSceneManager : MonoBehaviour {
@@ -51,7 +50,7 @@ public class LoadSceneManager : MonoBehaviour {
 	public void ClearLoad(int scene){
 		Time.timeScale = 1.0f;
 		Resources.UnloadUnusedAssets();
-		ObjectPoolManager.Instance.objectsPool.Clear();
+		ObjectPoolManagerM.Instance.objectsPool.Clear();
 		SceneManager.LoadScene (scene, LoadSceneMode.Single);
 		AudioListener.pause = false;
 	}
@@ -104,7 +103,7 @@ public class LoadSceneManager : MonoBehaviour {
 		ao = SceneManager.LoadSceneAsync (1);
 		// Cached assets and pooled objects from the old scene are dropped while the menu loads.
 		Resources.UnloadUnusedAssets();
-		ObjectPoolManager.Instance.objectsPool.Clear();
+		ObjectPoolManagerM.Instance.objectsPool.Clear();
 		ao.allowSceneActivation = false;
 
 		while (!ao.isDone) {
@@ -137,7 +136,7 @@ public class LoadSceneManager : MonoBehaviour {
 
 		ao = SceneManager.LoadSceneAsync (1);
 		Resources.UnloadUnusedAssets();
-		ObjectPoolManager.Instance.objectsPool.Clear();
+		ObjectPoolManagerM.Instance.objectsPool.Clear();
 		ao.allowSceneActivation = false;
 
 		while (!ao.isDone) {

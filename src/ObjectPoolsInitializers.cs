@@ -25,22 +25,22 @@ public class ObjectPoolsInitializers : MonoBehaviour
 
 		// pathObjects and pathObjectsPoolSizes need at least ten entries each, and entry i feeds
 		// VillageTile(i+1); shorter arrays throw in Awake.
-		ObjectPoolManager.Instance.CreatePool (PoolType.VillageTile1, GetPool (pathObjects [0], pathObjectsPoolSizes [0]));
-		ObjectPoolManager.Instance.CreatePool (PoolType.VillageTile2, GetPool (pathObjects [1], pathObjectsPoolSizes [1]));
-		ObjectPoolManager.Instance.CreatePool (PoolType.VillageTile3, GetPool (pathObjects [2], pathObjectsPoolSizes [2]));
-		ObjectPoolManager.Instance.CreatePool (PoolType.VillageTile4, GetPool (pathObjects [3], pathObjectsPoolSizes [3]));
-		ObjectPoolManager.Instance.CreatePool (PoolType.VillageTile5, GetPool (pathObjects [4], pathObjectsPoolSizes [4]));
-		ObjectPoolManager.Instance.CreatePool (PoolType.VillageTile6, GetPool (pathObjects [5], pathObjectsPoolSizes [5]));
-		ObjectPoolManager.Instance.CreatePool (PoolType.VillageTile7, GetPool (pathObjects [6], pathObjectsPoolSizes [6]));
-		ObjectPoolManager.Instance.CreatePool (PoolType.VillageTile8, GetPool (pathObjects [7], pathObjectsPoolSizes [7]));
-		ObjectPoolManager.Instance.CreatePool (PoolType.VillageTile9, GetPool (pathObjects [8], pathObjectsPoolSizes [8]));
-		ObjectPoolManager.Instance.CreatePool (PoolType.VillageTile10, GetPool (pathObjects [9], pathObjectsPoolSizes [9]));
+		ObjectPoolManagerM.Instance.CreatePool (PoolTypeM.VillageTile1, GetPool (pathObjects [0], pathObjectsPoolSizes [0]));
+		ObjectPoolManagerM.Instance.CreatePool (PoolTypeM.VillageTile2, GetPool (pathObjects [1], pathObjectsPoolSizes [1]));
+		ObjectPoolManagerM.Instance.CreatePool (PoolTypeM.VillageTile3, GetPool (pathObjects [2], pathObjectsPoolSizes [2]));
+		ObjectPoolManagerM.Instance.CreatePool (PoolTypeM.VillageTile4, GetPool (pathObjects [3], pathObjectsPoolSizes [3]));
+		ObjectPoolManagerM.Instance.CreatePool (PoolTypeM.VillageTile5, GetPool (pathObjects [4], pathObjectsPoolSizes [4]));
+		ObjectPoolManagerM.Instance.CreatePool (PoolTypeM.VillageTile6, GetPool (pathObjects [5], pathObjectsPoolSizes [5]));
+		ObjectPoolManagerM.Instance.CreatePool (PoolTypeM.VillageTile7, GetPool (pathObjects [6], pathObjectsPoolSizes [6]));
+		ObjectPoolManagerM.Instance.CreatePool (PoolTypeM.VillageTile8, GetPool (pathObjects [7], pathObjectsPoolSizes [7]));
+		ObjectPoolManagerM.Instance.CreatePool (PoolTypeM.VillageTile9, GetPool (pathObjects [8], pathObjectsPoolSizes [8]));
+		ObjectPoolManagerM.Instance.CreatePool (PoolTypeM.VillageTile10, GetPool (pathObjects [9], pathObjectsPoolSizes [9]));
 	}
 
-	public ObjectPool GetPool (GameObject poolGameObject, int poolSize)
+	public ObjectPoolM GetPool (GameObject poolGameObject, int poolSize)
 	{
 		// The per-object callback given to the pool has an empty body.
-		ObjectPool objectPool = new ObjectPool (poolGameObject, poolSize, delegate(GameObject go) {
+		ObjectPoolM objectPool = new ObjectPoolM (poolGameObject, poolSize, delegate(GameObject go) {
 		});
 
 		return objectPool;

@@ -4,17 +4,8 @@ using UnityEngine.Networking;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using System.Collections.Generic;
-using UnityEngine.Networking.NetworkSystem;
 using Smooth;
 
-/// <summary>
-/// A concrete subclass is needed because Unity cannot serialise the generic UnityEvent&lt;bool&gt;
-/// in the Inspector.
-/// </summary>
-[System.Serializable]
-public class ToggleEvent : UnityEvent<bool>
-{
-}
 public partial class Player : NetworkBehaviour {
 
 	[SyncVar(hook="OnNameChanged")]				//Variable serialisation for name change in server to client

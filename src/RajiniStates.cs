@@ -1,0 +1,7 @@
+public enum RajiniStates
+{
+    RUN,
+    SLIDE1,
+    SLIDE2,
+    SLIDE3
+}

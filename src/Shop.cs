@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Shop : MonoBehaviour {
+	public static bool isItemShop = false;
+}

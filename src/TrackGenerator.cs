@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class TrackGenerator : MonoBehaviour {
+	public static bool isTrack;
+}
