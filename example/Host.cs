@@ -20,11 +20,17 @@ public static class Host
 	/// </summary>
 	public static GameObject Runner;
 
+	/// <summary>
+	/// The remote racer held by this host, or null in a race with no opponent.
+	/// </summary>
+	public static GameObject Opponent;
+
 	public static void Start (int scene)
 	{
 		Engine.Reset ();
 		Engine.SceneBuilder = Scenes.Build;
 		SceneManager.LoadScene (scene);
+		Engine.Frame ();
 	}
 
 	public static void Wait (float seconds)
@@ -65,17 +71,18 @@ public static class Host
 	}
 
 	/// <summary>
-	/// The runner's trigger meets the object: the object's scripts hear of it first, then the
-	/// runner's, as the physics step would send it.
+	/// The runner's (or the given racer's) trigger meets the object: the object's scripts hear of it
+	/// first, then the runner's, as the physics step would send it.
 	/// </summary>
-	public static bool Touch (string name, bool leave = false)
+	public static bool Touch (string name, bool leave = false, GameObject runner = null)
 	{
+		runner = runner ?? Runner;
 		GameObject other = Engine.Objects.FirstOrDefault (go => go.name == name && go.activeInHierarchy);
-		if (other == null || Runner == null)
+		if (other == null || runner == null)
 			return false;
 		string message = leave ? "OnTriggerExit" : "OnTriggerEnter";
-		other.SendMessage (message, ColliderOf (Runner));
-		Runner.SendMessage (message, ColliderOf (other));
+		other.SendMessage (message, ColliderOf (runner), SendMessageOptions.DontRequireReceiver);
+		runner.SendMessage (message, ColliderOf (other), SendMessageOptions.DontRequireReceiver);
 		Engine.Frame ();
 		return true;
 	}
@@ -94,12 +101,16 @@ public static class Host
 	}
 
 	/// <summary>
-	/// The lobby's part when both players are ready: the race scene loads on the server, and the
-	/// lobby hook hands each lobby player's choices to its game player.
+	/// The lobby's part when its players are ready: the race scene loads on the server, and the
+	/// lobby hook hands each lobby player's choices to its game player. Lobby players past the
+	/// given count have left the lobby first (1: a race with no opponent).
 	/// </summary>
-	public static void StartRace ()
+	public static void StartRace (int count = 2)
 	{
 		GameObject[] lobbyPlayers = Engine.Objects.Where (go => go.GetComponent<LobbyPlayer> () != null).ToArray ();
+		foreach (GameObject left in lobbyPlayers.Skip (count))
+			Object.Destroy (left);
+		lobbyPlayers = lobbyPlayers.Take (count).ToArray ();
 		SceneManager.LoadScene (RaceScene);
 		LobbyHook hook = Object.FindObjectOfType<LobbyHook> ();
 		NetworkManager manager = Object.FindObjectOfType<NetworkManager> ();
@@ -110,12 +121,38 @@ public static class Host
 	}
 
 	/// <summary>
+	/// The local player types a name in the lobby.
+	/// </summary>
+	public static bool Name (string name)
+	{
+		LobbyPlayer player = Object.FindObjectOfType<LobbyPlayer> ();
+		if (player == null)
+			return false;
+		player.playerName = name;
+		return true;
+	}
+
+	/// <summary>
+	/// The opponent's phone leaves the race: the server drops its game player and lobby player.
+	/// </summary>
+	public static bool OpponentLeaves ()
+	{
+		if (Opponent == null)
+			return false;
+		Object.Destroy (Opponent);
+		foreach (GameObject left in Engine.Objects.Where (go => go.GetComponent<LobbyPlayer> () != null).Skip (1).ToArray ())
+			Object.Destroy (left);
+		Engine.Frame ();
+		return true;
+	}
+
+	/// <summary>
 	/// The phone sends the game to the background.
 	/// </summary>
 	public static void PauseApp ()
 	{
 		foreach (GameObject go in Engine.Objects.Where (go => go.activeInHierarchy).ToArray ())
-			go.SendMessage ("OnApplicationPause", true);
+			go.SendMessage ("OnApplicationPause", true, SendMessageOptions.DontRequireReceiver);
 		Engine.Frame ();
 	}
 

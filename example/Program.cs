@@ -15,7 +15,8 @@ public static class Program
 	};
 
 	const string help = "commands: wait [seconds] | key <Escape|LeftArrow|...> | swipe <up|down|left|right|upleft|...>\n" +
-		"  click <button> | touch <object> | leave <object> | event <object> <method> | race | pause\n" +
+		"  click <button> | touch <object> | leave <object> | event <object> <method> | pause\n" +
+		"  name <lobby name> | race [players] | opponent touch|leave <object> | opponent leaves\n" +
 		"  ads on|off | online on|off | screen | help | quit";
 
 	public static void Main (string[] args)
@@ -23,7 +24,7 @@ public static class Program
 		string start = args.Length > 0 ? args [0] : "0";
 		if (start == "race") {
 			Host.Start (5);
-			Host.StartRace ();
+			Host.StartRace (args.Length > 1 ? int.Parse (args [1]) : 2);
 		} else {
 			Host.Start (int.Parse (start));
 		}
@@ -63,9 +64,17 @@ public static class Program
 			return Host.Touch (arg, words [0] == "leave") ? "" : "nothing active named " + arg + "\n";
 		case "event":
 			return Host.Event (arg, words [2]) ? "" : "nothing active named " + arg + "\n";
+		case "name":
+			return Host.Name (string.Join (" ", words, 1, words.Length - 1)) ? "" : "not in the lobby\n";
 		case "race":
-			Host.StartRace ();
+			Host.StartRace (arg == null ? 2 : int.Parse (arg));
 			return "";
+		case "opponent":
+			if (arg == "leaves")
+				return Host.OpponentLeaves () ? "" : "no opponent\n";
+			if (Host.Opponent == null)
+				return "no opponent\n";
+			return Host.Touch (words [2], arg == "leave", Host.Opponent) ? "" : "nothing active named " + words [2] + "\n";
 		case "pause":
 			Host.PauseApp ();
 			return "";
