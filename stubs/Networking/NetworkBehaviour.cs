@@ -14,7 +14,6 @@ namespace UnityEngine.Networking
 
         public bool isLocalPlayer { get { var id = Identity(); return id != null && id.isLocalPlayer; } }
         public bool isServer { get { return NetworkServer.active; } }
-        public bool isClient { get { return NetworkClient.active; } }
         public NetworkInstanceId netId { get { var id = Identity(); return id != null ? id.netId : default(NetworkInstanceId); } }
 
         NetworkIdentity Identity()

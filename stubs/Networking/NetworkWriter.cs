@@ -16,12 +16,7 @@ namespace UnityEngine.Networking
         }
 
         public void Write(short value) { writer.Write(value); }
-        public void Write(ushort value) { writer.Write(value); }
-        public void Write(int value) { writer.Write(value); }
-        public void Write(uint value) { writer.Write(value); }
         public void Write(bool value) { writer.Write(value); }
-        public void Write(string value) { writer.Write(value); }
-        public void Write(float value) { writer.Write(value); }
         public void Write(NetworkInstanceId value) { WritePackedUInt32(value.Value); }
         public void WritePackedUInt32(uint value) { writer.Write7BitEncodedInt((int)value); }
 
@@ -45,12 +40,7 @@ namespace UnityEngine.Networking
         }
 
         public short ReadInt16() { return reader.ReadInt16(); }
-        public ushort ReadUInt16() { return reader.ReadUInt16(); }
-        public int ReadInt32() { return reader.ReadInt32(); }
-        public uint ReadUInt32() { return reader.ReadUInt32(); }
         public bool ReadBoolean() { return reader.ReadBoolean(); }
-        public string ReadString() { return reader.ReadString(); }
-        public float ReadSingle() { return reader.ReadSingle(); }
         public NetworkInstanceId ReadNetworkId() { return new NetworkInstanceId(ReadPackedUInt32()); }
         public uint ReadPackedUInt32() { return (uint)reader.Read7BitEncodedInt(); }
     }

@@ -47,14 +47,13 @@ namespace UnityEngine
 
         public static void MouseDown(Vector3 pos)
         {
-            Input.mouseDown = Input.mouseHeld = true;
+            Input.mouseDown = true;
             Input.mousePosition = pos;
         }
 
         public static void MouseUp(Vector3 pos)
         {
             Input.mouseUp = true;
-            Input.mouseHeld = false;
             Input.mousePosition = pos;
         }
 
@@ -115,7 +114,7 @@ namespace UnityEngine
             asyncLoads.Clear();
             pendingLoad = null;
             Input.keysDown.Clear();
-            Input.mouseDown = Input.mouseUp = Input.mouseHeld = false;
+            Input.mouseDown = Input.mouseUp = false;
             Messages.Clear();
             now = 0;
             Time.deltaTime = Time.unscaledTime = 0;

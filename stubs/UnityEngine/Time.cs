@@ -18,7 +18,7 @@ namespace UnityEngine
     public static class Input
     {
         internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-        internal static bool mouseDown, mouseUp, mouseHeld;
+        internal static bool mouseDown, mouseUp;
 
         public static Vector3 mousePosition { get; internal set; }
 
@@ -27,8 +27,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
 
         public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
-
-        public static bool GetMouseButton(int button) => button == 0 && mouseHeld;
     }
 
     public static class SleepTimeout
