@@ -41,8 +41,6 @@ namespace UnityEngine
 
         public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
 
-        internal static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
-
         internal static Vector3 Cross(Vector3 a, Vector3 b) =>
             new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 
@@ -57,19 +55,13 @@ namespace UnityEngine
         {
             float dt = Time.deltaTime;
             smoothTime = Math.Max(0.0001f, smoothTime);
+            // The exact step of x'' = -2w x' - w^2 x with w = 2 / smoothTime, over dt.
             float omega = 2f / smoothTime;
-            float k = omega * dt;
-            float decay = 1f / (1f + k + 0.48f * k * k + 0.235f * k * k * k);
-            Vector3 change = current - target;
-            Vector3 temp = (currentVelocity + omega * change) * dt;
-            currentVelocity = (currentVelocity - omega * temp) * decay;
-            Vector3 result = target + (change + temp) * decay;
-            if (dt > 0 && Dot(target - current, result - target) > 0)
-            {
-                result = target;
-                currentVelocity = zero;
-            }
-            return result;
+            Vector3 gap = current - target;
+            Vector3 pull = (currentVelocity + omega * gap) * dt;
+            float decay = (float)Math.Exp(-omega * dt);
+            currentVelocity = (currentVelocity - omega * pull) * decay;
+            return target + (gap + pull) * decay;
         }
     }
 
@@ -242,11 +234,7 @@ namespace UnityEngine
 
         public static void InitState(int seed) => rng = new System.Random(seed);
 
-        public static float value => (float)rng.NextDouble();
-
         // The maximum is excluded.
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-
-        public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
     }
 }
