@@ -117,7 +117,7 @@ public class SaveMeScript : MonoBehaviour
 							isGemReward = true ;
 							GameObject.Find("AvailableGems").GetComponent<Text>().text = CryptograpicEncryption.GetInt("totalGemsScore").ToString() + " Gems Available" ;
 						}
-						else if( (UnityAdvertisement.Instance.IsReadyRewarded() && Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork) || Application.internetReachability == NetworkReachability.ReachableViaCarrierDataNetwork )
+						else if( UnityAdvertisement.Instance.IsReadyRewarded() && (Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork || Application.internetReachability == NetworkReachability.ReachableViaCarrierDataNetwork) )
 						{
 							savemeGemButton.SetActive(false) ;
 							savemeAdButton.SetActive(true) ;
@@ -162,7 +162,7 @@ public class SaveMeScript : MonoBehaviour
 							isGemReward = true ;
 							GameObject.Find("AvailableGems").GetComponent<Text>().text = CryptograpicEncryption.GetInt("totalGemsScore").ToString() + " Gems Available" ;
 						}
-						else if( (UnityAdvertisement.Instance.IsReadyRewarded() && Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork) || Application.internetReachability == NetworkReachability.ReachableViaCarrierDataNetwork )
+						else if( UnityAdvertisement.Instance.IsReadyRewarded() && (Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork || Application.internetReachability == NetworkReachability.ReachableViaCarrierDataNetwork) )
 						{
 							isSaveMeReward = true ;
 							savemeGemButton.SetActive(false) ;

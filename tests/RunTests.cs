@@ -252,6 +252,10 @@ public class RunTests : GameTest
 		Host.Touch ("Obstacles_Barrier_Avoid");
 		Assert.Equal ("No Gems", TextOf ("SaveMeButtonText"));
 		Assert.False (Shown ("SaveMePopup"));
+		Run (2);
+		Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
+		Host.Touch ("Obstacles_Barrier_Avoid");
+		Assert.False (Shown ("SaveMePopup"));
 		Host.Ads (true);
 		Run (2);
 		Host.Touch ("Obstacles_Barrier_Avoid");
