@@ -264,7 +264,7 @@ namespace UnityEngine
         }
 
         internal static void CancelInvoke(MonoBehaviour b, string method) =>
-            invokes.RemoveAll(i => i.target == b && (method == null || i.method == method));
+            invokes.RemoveAll(i => i.target == b && i.method == method);
 
         static void RunInvokes()
         {

@@ -167,19 +167,6 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
-        public T GetComponentInChildren<T>()
-        {
-            if (!activeInHierarchy) return default;
-            T own = GetComponent<T>();
-            if (own != null) return own;
-            foreach (Transform child in transform.children)
-            {
-                T found = child.gameObject.GetComponentInChildren<T>();
-                if (found != null) return found;
-            }
-            return default;
-        }
-
         public T GetComponentInParent<T>()
         {
             for (Transform t = transform; t != null; t = t.parent)
@@ -251,7 +238,6 @@ namespace UnityEngine
         internal override bool IsDead => destroyed || (!ReferenceEquals(go, null) && go.destroyed);
 
         public T GetComponent<T>() => go.GetComponent<T>();
-        public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
     }
 
@@ -278,8 +264,6 @@ namespace UnityEngine
         internal void ResetLifecycle() => awoken = isOn = started = false;
 
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time);
-
-        public void CancelInvoke() => Engine.CancelInvoke(this, null);
 
         public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
 
