@@ -15,7 +15,7 @@ public static class Program
 	};
 
 	const string help = "commands: wait [seconds] | key <Escape|LeftArrow|...> | swipe <up|down|left|right|upleft|...>\n" +
-		"  click <button> | touch <object> | leave <object> | event <object> <method> | pause\n" +
+		"  click <button> | touch <object> [<part>] | leave <object> [<part>] | event <object> <method> | pause\n" +
 		"  name <lobby name> | race [players] | opponent touch|leave <object> | opponent leaves\n" +
 		"  ads on|off | online on|off | screen | help | quit";
 
@@ -41,7 +41,10 @@ public static class Program
 			} catch (Exception e) {
 				Console.WriteLine ("error: " + e.Message);
 			}
+			if (Application.quitRequested)
+				break;
 		}
+		PlayerPrefs.Save ();
 	}
 
 	static string Run (string[] words)
@@ -61,7 +64,10 @@ public static class Program
 			return Host.Click (arg) ? "" : "no shown, active button " + arg + "\n";
 		case "touch":
 		case "leave":
-			return Host.Touch (arg, words [0] == "leave") ? "" : "nothing active named " + arg + "\n";
+			GameObject part = words.Length > 2 ? GameObject.Find (words [2]) : null;
+			if (words.Length > 2 && part == null)
+				return "nothing active named " + words [2] + "\n";
+			return Host.Touch (arg, words [0] == "leave", part) ? "" : "nothing active named " + arg + "\n";
 		case "event":
 			return Host.Event (arg, words [2]) ? "" : "nothing active named " + arg + "\n";
 		case "name":

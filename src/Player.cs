@@ -236,6 +236,7 @@ public partial class Player : NetworkBehaviour {
 						hurdles [i].SetActive (false);
 					}
 					gm.isStartControl = false; 
+					PlayerCanvas.canvas.ShowFinishScreen ();
 					isFinished = true;
 					Invoke ("PlayerLeftWin", 5.0f);
 					isOnce2 = false;
@@ -248,6 +249,7 @@ public partial class Player : NetworkBehaviour {
 					}
 
 					gm.isStartControl = false; 
+					PlayerCanvas.canvas.ShowFinishScreen ();
 					isFinished = true;
 					Invoke ("PlayerLeftWin", 5.0f);
 					isOnce5 = false;

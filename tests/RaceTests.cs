@@ -165,6 +165,7 @@ public class RaceTests : GameTest
 		Assert.False (Active ("Hurdle1"));
 		Host.Wait (5.1f);
 		Assert.True (Active ("OpponentLeftPopup"));
+		Assert.DoesNotContain (Engine.Messages, m => m.StartsWith ("Error"));
 	}
 
 	// The no-opponent countdown from 20 quits 19 s in.
@@ -191,6 +192,8 @@ public class RaceTests : GameTest
 		Assert.Equal ("You Left the Game", TextOf ("Returning"));
 		Assert.True (Active ("LeftGamePopup"));
 		Assert.False (Active ("Hurdle1"));
+		Host.Wait (5.1f);
+		Assert.DoesNotContain (Engine.Messages, m => m.StartsWith ("Error"));
 	}
 
 	[Fact]
