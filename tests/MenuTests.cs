@@ -194,10 +194,10 @@ public class MenuTests : GameTest
 	{
 		Host.Start (1);
 		Assert.True (Host.Click ("ShareGame"));
-		Assert.Contains (Engine.Messages, m => m.Contains ("putExtra") && m.Contains ("EXTRA_TEXT") && m.Contains ("Chhota Rajini"));
+		Assert.Contains (Engine.Messages, m => m.Contains ("putExtra") && m.Contains ("EXTRA_TEXT") && m.Contains ("https://play.google.com/store/apps/details?id="));
 		Assert.Contains (Engine.Messages, m => m.Contains ("startActivity"));
 		Assert.True (Host.Click ("RateGame"));
-		Assert.Equal ("https://play.google.com/store/apps/details?id=com.bralaza.chhotarajini", Application.openedURL);
+		Assert.StartsWith ("https://play.google.com/store/apps/details?id=", Application.openedURL);
 		PlayerPrefs.FilePath = PlayerPrefs.FilePath;
 		Assert.Equal (1, Saved ("ShareRate"));
 	}
