@@ -135,7 +135,9 @@ public static partial class Scenes
 		Kit.Add<CameraControllerM> (camera);
 		ToggleEvent onToggleLocal = new ToggleEvent ();
 		onToggleLocal.AddListener (camera.SetActive);
-		Kit.Add<GameplayUIManagerM> (player, "RajiniAnimator", Kit.Add<Animator> (player));
+		Animator animator = Kit.Add<Animator> (player);
+		animator.transitions ["StartRun"] = "RajiniRun";
+		Kit.Add<GameplayUIManagerM> (player, "RajiniAnimator", animator);
 		Kit.Add<Player> (player, "onToggleShared", new ToggleEvent (), "onToggleLocal", onToggleLocal,
 			"onToggleRemote", new ToggleEvent (), "ps", Kit.Add<ParticleSystem> (Kit.Obj ("CoinParticles", player)),
 			"coinSnd", coinSounds);

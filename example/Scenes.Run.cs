@@ -51,6 +51,7 @@ public static partial class Scenes
 			Kit.Add<BaseShooterManager> (runner, "Shoot", own [2]);
 		Kit.Add<ObsEnabler> (runner);
 		Kit.Add<Animationevent> (runner);
+		animator.transitions ["StartRun"] = "RajiniRun";
 		animator.behaviours ["RajiniRun"] = new RajiniStateBehaviorM { behaviorState = RajiniStates.RUN };
 		for (int i = 1; i <= 3; i++)
 			animator.behaviours ["RajiniSlide" + i] = new RajiniStateBehaviorM { behaviorState = RajiniStates.SLIDE1 + i - 1 };

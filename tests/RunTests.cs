@@ -85,6 +85,8 @@ public class RunTests : GameTest
 		Assert.Equal (0, PlayerControllerScript.laneIndex);
 		Assert.Equal ("0", TextOf ("ScoreCount"));
 		Assert.True (Host.Click ("StartGame"));
+		Assert.Equal ("RajiniRun", Host.Runner.GetComponent<Animator> ().state);
+		Assert.True (Engine.FindAny ("RunSound").GetComponent<AudioSource> ().isPlaying);
 		Host.Key (KeyCode.LeftArrow);
 		Host.Wait (0.5f);
 		Assert.Equal (-2f, Host.Runner.transform.position.x, 3);

@@ -45,7 +45,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        // Stand-in only: the state last played and the triggers set and not reset.
+        // Stand-in only: the state last played and the unmapped triggers set and not reset.
         public string state;
         public List<string> triggers = new List<string>();
         List<float> layerWeights = new List<float> { 1f };
@@ -54,6 +54,8 @@ namespace UnityEngine
 
         // Stand-in only: the behaviours the host puts on states, told when their state is left and entered.
         public Dictionary<string, StateMachineBehaviour> behaviours = new Dictionary<string, StateMachineBehaviour>();
+        // Stand-in only: the state that each trigger leads to, as the scene's animator controller holds it.
+        public Dictionary<string, string> transitions = new Dictionary<string, string>();
 
         public void Play(string stateName)
         {
@@ -68,9 +70,11 @@ namespace UnityEngine
 
         public void Play(string stateName, int layer, float normalizedTime) => Play(stateName);
 
+        // A mapped trigger is used up at once by its transition; any other waits in triggers.
         public void SetTrigger(string name)
         {
-            if (!triggers.Contains(name)) triggers.Add(name);
+            if (transitions.TryGetValue(name, out string next)) Play(next);
+            else if (!triggers.Contains(name)) triggers.Add(name);
         }
 
         public void ResetTrigger(string name) => triggers.Remove(name);
