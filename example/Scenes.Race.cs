@@ -33,8 +33,8 @@ public static partial class Scenes
 		NetworkServer.active = NetworkClient.active = true;
 		Kit.Add<HurdleRand> (Kit.Obj ("HurdleRand"));
 		Kit.Add<SwipeManager> (Kit.Obj ("SwipeManager"));
-		// The start-line view: the local racer switches it off on its first frame and is then seen
-		// through its own camera, the MainCamera active at the start.
+		// The local camera: the local racer switches it off on its first frame, on again when the
+		// race starts, and moves it after itself; meanwhile it is seen through its own camera.
 		Kit.Add<Camera> (Kit.Obj ("LocalPlayerCamera", null, "MainCamera"));
 		foreach (string sound in new[] { "SlideSound", "RunSound", "CollideObs", "Finish" })
 			Kit.Sound (sound);

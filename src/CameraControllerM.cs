@@ -14,8 +14,10 @@ public class CameraControllerM : NetworkBehaviour
     Vector3 velocity = Vector3.zero;
     void LateUpdate()
     {
-        // Re-resolved every frame from this object's own netId.
-        target = ClientScene.FindLocalObject(netId).transform;
+        // Re-resolved every frame: the local racer, whichever object this camera is on.
+        foreach (Player player in FindObjectsOfType<Player>())
+            if (player.isLocalPlayer)
+                target = player.transform;
 
         // Point 3 units above and 3 behind the target, in its local space.
         var targetCameraPosition = target.TransformPoint(new Vector3(0, 3, -3));

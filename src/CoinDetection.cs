@@ -67,9 +67,6 @@ public class CoinDetection : MonoBehaviour {
         ScoreCount.text = currentGemScore.ToString();
 
         cam = GameObject.FindGameObjectWithTag("MainCamera");
-        // Taken once from the first frame's deltaTime, so the score rate is fixed per run.
-        // Example: deltaTime 0.0167 gives 0.0167 / 0.05 = 0.334 points per frame.
-        scoreMultiplier = Time.deltaTime / textBaseScoreIncreaseAnimationSpeed;
         GameOverScreen = GameObject.Find("GameOverScreen");
     }
     /// <summary>
@@ -80,10 +77,9 @@ public class CoinDetection : MonoBehaviour {
     {
         if (GameplayUIManager.isStart)
         {
-            // The score counts frames, not seconds, so a faster frame rate raises it faster.
-            // Example: 300 frames at 0.334 rounds to 100.
-            Score++;
-            scoreAdd = (Score * scoreMultiplier);
+            // The score counts seconds of game time, not frames: deltaTime / 0.05 is 20 points a
+            // second at any frame rate, and none while time is stopped. Example: 5 s rounds to 100.
+            scoreAdd += Time.deltaTime / textBaseScoreIncreaseAnimationSpeed;
             currentScore = Mathf.RoundToInt(scoreAdd);
            
             ScoreCount.text = currentScore.ToString();

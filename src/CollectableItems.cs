@@ -284,11 +284,14 @@ public class CollectableItems : MonoBehaviour {
     }
 
     /// <summary>
-    /// Ends the grace period after a ride and lets the invincibility particle show again.
+    /// Ends the grace period after a ride and lets the invincibility particle show again. The
+    /// grace ran the shared timer and meter, so both start again for the next power-up.
     /// </summary>
     void BlinkAfterVM()
     {
         isRajiniMode = false;
         isBlinking = false;
+        StartTimer = 0;
+        powerMeter.GetComponent<Image>().fillAmount = 1f;
     }
 }

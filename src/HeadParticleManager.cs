@@ -125,8 +125,9 @@ public partial class HeadParticleManager : NetworkBehaviour
             Debug.LogWarning("[Server] function 'System.Void HeadParticleManager::ServerFunction()' called on client");
             return;
         }
-        // Clients show the effect only if this flag is true on the server's copy.
-        CallRpcRunOnClient(isHeadParticle);
+        // Reached only through a hit's command, so every client is told to show the effect: the
+        // hit flag is set on the hitting client's copy, not on the server's.
+        CallRpcRunOnClient(true);
         headParticle.SetActive(true);
         Invoke("DisableHeadParticle", 2.0f);
 

@@ -14,9 +14,9 @@ public class LoopBGM : MonoBehaviour {
     public AudioClip LoopClip;
 
     // Use this for initialization
+    // OnEnable also runs before the first Start, so it alone starts the clips.
     void Start ()
     {
-        StartCoroutine(playEngineSound());
     }
 
     void OnEnable()

@@ -58,7 +58,7 @@ public class MagnetizedCoin : MonoBehaviour
                     // per second.
                     if (Vector3.Distance(go.transform.position, RajiniPlayer.transform.position) < 15 )
                     {
-                        go.transform.Translate((RajiniPlayer.transform.position - go.transform.position).normalized * 20 * Time.deltaTime);
+                        go.transform.Translate((RajiniPlayer.transform.position - go.transform.position).normalized * 20 * Time.deltaTime, Space.World);
                     }
 
                 }

@@ -93,7 +93,7 @@ public class MainMenu : MonoBehaviour
 		MuteBtn.SetActive (true);
 		UnMuteBtn.SetActive (false);
 		isSound = true;
-		isCoinSound = false;
+		isCoinSound = true;
 	}
 
 	public void MuteMusic ()

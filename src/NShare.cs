@@ -20,9 +20,9 @@ public static class NShare
 				using (intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), body)) { }
 				using (intentObject.Call<AndroidJavaObject>("setType", "text/plain")) { }
 
-				var UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-				var currentActivity = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-				currentActivity.Call("startActivity", intentObject);
+				using (var UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+				using (var currentActivity = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
+					currentActivity.Call("startActivity", intentObject);
 			}
 		}
 	}

@@ -91,10 +91,6 @@ public partial class Player : NetworkBehaviour {
 		ClientHurdleCalls (); 
 		swipeSound = GetComponent<AudioSource> ();
 		slideSound = GameObject.Find ("SlideSound").GetComponent<AudioSource> ();
-		// Captured once from the first frame's delta, so score per frame stays fixed even if frame
-		// rate changes later. At 60 fps the delta is about 0.0167, giving a multiplier of about
-		// 0.333, so 300 frames show a score of 100.
-		scoreMultiplier = Time.deltaTime / textBaseScoreIncreaseAnimationSpeed;
 		ReturningTextGo = GameObject.Find ("Returning");
 		ReturningCountGo = GameObject.Find ("ReturningCount");
 		ShootSound = GameObject.Find ("ShootSound").GetComponent<AudioSource> ();
@@ -222,8 +218,7 @@ public partial class Player : NetworkBehaviour {
 			
 			if (isOnce1) {
 
-				mainCamera = Camera.main.gameObject;					//Enabling main camera on start of runtime
-				mainCamera.SetActive (true);
+				mainCamera.SetActive (true);							//Enabling main camera on start of runtime
 				isOnce1 = false;
 			}
 
@@ -324,7 +319,7 @@ public partial class Player : NetworkBehaviour {
 
 			if (isOnce) {
 				// Before the race starts the local camera is switched off once. It is switched on
-				// again through Camera.main when isStart turns true.
+				// again through this reference when isStart turns true: Camera.main would not find it.
 				mainCamera = GameObject.Find("LocalPlayerCamera");
 				mainCamera.SetActive (false);
 				isOnce = false;
@@ -361,8 +356,8 @@ public partial class Player : NetworkBehaviour {
 			if(!isRegainSpeed)
 			{
 
-				Score++;
-				scoreAdd = Score * scoreMultiplier;
+				// 20 points a second of game time (deltaTime / 0.05), at any frame rate.
+				scoreAdd += Time.deltaTime / textBaseScoreIncreaseAnimationSpeed;
 				currentScore = Mathf.RoundToInt (scoreAdd);
 				PlayerCanvas.canvas.WriteRunScoreCountText (currentScore.ToString ());	//Each frame update the score is seen on UI i.e PlayerUI canvas
 			}
@@ -426,10 +421,11 @@ public partial class Player : NetworkBehaviour {
 
 		//Coins Collected
 
-		if (other.gameObject.name == "coin1" || other.gameObject.name == "coin2" || 
+		// Only this device's own racer takes a coin; the opponent's copy passes through it.
+		if (isLocalPlayer && (other.gameObject.name == "coin1" || other.gameObject.name == "coin2" || 
 			other.gameObject.name == "coin3" || other.gameObject.name == "coin4" || 
 			other.gameObject.name == "coin5" || other.gameObject.name == "coin6" ||
-			other.gameObject.name == "coin7") {
+			other.gameObject.name == "coin7")) {
 			
 			
 			currentCoinsScore++;
@@ -905,7 +901,7 @@ public partial class Player : NetworkBehaviour {
 	void ExitOnError()																			//Server went back to Lobby before client, so this function exits the client app
 	{
 		if (isError)
-		StartCoroutine(ExitCountdownCoroutine()); 
+		StartCoroutine(ReturnCountdownCoroutine()); 
 
 	}
 

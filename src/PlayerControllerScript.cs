@@ -23,6 +23,7 @@ public partial class PlayerControllerScript : MonoBehaviour
 
 	void Awake ()
 	{
+		laneIndex = 0;
 		onLeftLane = true;
 		onRightLane = true;
 	}

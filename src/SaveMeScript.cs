@@ -200,8 +200,8 @@ public class SaveMeScript : MonoBehaviour
 				}
 
 				// These three share roughly the same 3 second delay as the save-me ring, so a save
-				// within that window must cancel them; SaveMeAction cancels only the interstitial
-				// and relies on isCancelGO being false for the screen.
+				// within that window must cancel them; SaveMeAction cancels the interstitial and the
+				// prompt, and relies on isCancelGO being false for the screen.
 				Invoke("ShowGameOverScreen",3);
 				deathSound.Play();
                 Invoke("DelayIntAds", 3.7f);
@@ -336,10 +336,10 @@ public class SaveMeScript : MonoBehaviour
             {
             	GameObject.Find("RainSound").GetComponent<AudioSource>().Stop() ;
         	}
-            // TImer
+            // TImer: one step for the three count-ups together
+            currentTime += Time.deltaTime;
             if(CoinDetection.currentCoinsScore > 1)
             {
-                currentTime += Time.deltaTime;
                 // Counts up from 0 to the run's coin total over waitTime; e.g. 200 coins at 2.5
                 // seconds of accumulated time shows floor(200*0.5) = 100. Lerp clamps, so it holds
                 // at the total afterwards.
@@ -352,7 +352,6 @@ public class SaveMeScript : MonoBehaviour
 
             if (CoinDetection.currentGemScore > 1)
             {
-                currentTime += Time.deltaTime;
                 GameObject.Find("GemsCountGO").GetComponent<Text>().text = Mathf.FloorToInt(Mathf.Lerp(0f, CoinDetection.currentGemScore, currentTime / waitTime)).ToString();
             }
             else
@@ -364,7 +363,6 @@ public class SaveMeScript : MonoBehaviour
             // shown directly.
             if (Mathf.CeilToInt(CoinDetection.currentScore) > 1)
             {
-                currentTime += Time.deltaTime;
                 GameObject.Find("HighRunCount").GetComponent<Text>().text = Mathf.FloorToInt(Mathf.Lerp(0f, Mathf.CeilToInt(CoinDetection.currentScore), currentTime / waitTime)).ToString();
             }
             else
@@ -425,6 +423,7 @@ public class SaveMeScript : MonoBehaviour
             CryptograpicEncryption.SetInt("totalGemsScore",newGems) ;
         }   
         CancelInvoke("DelayIntAds");
+        CancelInvoke("ShowShare");
         SaveMePopup.GetComponent<RectTransform>().transform.localScale = new Vector3(0 , 0, 0);
         isCancelGO = false;
         ObstacleDetection.isGameOver = false;

@@ -63,7 +63,7 @@ public class MenuTests : GameTest
 		Assert.True (Shown ("UnMuteBtn") && Shown ("UnMuteBtnMusic"));
 		Assert.False (Shown ("MuteBtn") || Shown ("MuteBtnMusic"));
 		Assert.True (Host.Click ("UnMuteBtn") && Host.Click ("UnMuteBtnMusic"));
-		Assert.True (MainMenu.isSound && MainMenu.isMusic && Shown ("MuteBtn"));
+		Assert.True (MainMenu.isSound && MainMenu.isCoinSound && MainMenu.isMusic && Shown ("MuteBtn"));
 	}
 
 	[Fact]

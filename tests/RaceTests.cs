@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -50,9 +51,10 @@ public class RaceTests : GameTest
 		Host.Wait (1f);
 		Assert.Equal (-2f, Host.Runner.transform.position.x, 3);
 		Assert.Equal (2f, Host.Opponent.transform.position.x, 3);
-		Transform camera = Camera.main.transform;
-		Assert.Same (Host.Runner.transform, camera.parent);
-		Assert.InRange (Host.Runner.transform.position.z - camera.position.z, 0.5f, 4f);
+		foreach (string name in new[] { "LocalPlayerCamera", "PlayerCamera" }) {
+			Transform camera = Engine.Objects.First (go => go.name == name && go.activeInHierarchy).transform;
+			Assert.InRange (Host.Runner.transform.position.z - camera.position.z, 0.5f, 5f);
+		}
 		Assert.InRange (int.Parse (TextOf ("RunScoreCount")), 15, 25);
 	}
 
@@ -85,8 +87,10 @@ public class RaceTests : GameTest
 		Race ();
 		Host.Wait (9.1f);
 		Host.Touch ("coin1");
+		Host.Touch ("coin2", false, Host.Opponent);
 		Assert.Equal ("1", TextOf ("CoinScore"));
 		Assert.Equal (6, CryptograpicEncryption.GetInt ("totalCoinScore"));
+		Assert.True (Active ("coin2"));
 		Assert.True (Engine.FindAny ("CoinSound1").GetComponent<AudioSource> ().isPlaying);
 		Host.Touch ("obs");
 		Assert.Equal (1f, Engine.FindAny ("Flash").GetComponent<Image> ().color.a);
@@ -166,6 +170,22 @@ public class RaceTests : GameTest
 		Host.Wait (5.1f);
 		Assert.True (Active ("OpponentLeftPopup"));
 		Assert.DoesNotContain (Engine.Messages, m => m.StartsWith ("Error"));
+	}
+
+	// The server went back to the lobby first: no first place comes, and the countdown from 9
+	// quits the app 3 + 8 s after the line.
+	[Fact]
+	public void J22_NoFirstPlace_ClientQuits ()
+	{
+		Race ();
+		Host.Wait (9.1f);
+		NetworkServer.active = false;
+		Host.Touch ("Finish");
+		Host.Wait (10.9f);
+		Assert.False (Application.quitRequested);
+		Host.Wait (0.2f);
+		Assert.True (Application.quitRequested);
+		Assert.Equal (6, SceneManager.GetActiveScene ().buildIndex);
 	}
 
 	// The no-opponent countdown from 20 quits 19 s in.

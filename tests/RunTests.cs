@@ -11,7 +11,6 @@ public class RunTests : GameTest
 	// As on a fresh start of the game: scene loads keep these statics.
 	public RunTests ()
 	{
-		PlayerControllerScript.laneIndex = 0;
 		ObjectPoolManagerM.Instance.objectsPool.Clear ();
 	}
 
@@ -40,9 +39,11 @@ public class RunTests : GameTest
 	public void J4_RunSceneChanges_RestartAndMenuWithTimeRunning ()
 	{
 		Run (3);
+		Host.Key (KeyCode.LeftArrow);
 		Host.Key (KeyCode.Escape);
 		Assert.True (Host.Click ("ClearLoad"));
 		Assert.Equal (3, Scene);
+		Assert.Equal (0, PlayerControllerScript.laneIndex);
 		Assert.Equal (1f, Time.timeScale);
 		Assert.False (AudioListener.pause);
 		Assert.True (Host.Click ("StartGame"));
@@ -144,7 +145,9 @@ public class RunTests : GameTest
 		Host.Wait (0.2f);
 		Assert.True (Shown ("GameOverScreen"));
 		Assert.Equal ("0", TextOf ("CoinCountGO"));
-		Host.Wait (3);
+		Host.Wait (2.5f);
+		Assert.InRange (int.Parse (TextOf ("CoinCountGO")), 4, 5);
+		Host.Wait (2.6f);
 		Assert.Equal ("10", TextOf ("CoinCountGO"));
 		Assert.Equal (score.ToString (), TextOf ("HighRunCount"));
 	}
@@ -188,6 +191,9 @@ public class RunTests : GameTest
 		Assert.True (Shown ("PauseMenu"));
 		Assert.Equal (0f, Time.timeScale);
 		Assert.True (AudioListener.pause);
+		string score = TextOf ("ScoreCount");
+		Host.Wait (1);
+		Assert.Equal (score, TextOf ("ScoreCount"));
 		Host.Key (KeyCode.Escape);
 		Assert.False (Shown ("PauseMenu"));
 		Assert.Equal (1f, Time.timeScale);
@@ -291,6 +297,14 @@ public class RunTests : GameTest
 		Assert.False (SaveMeScript.isIntres);
 		Assert.True (Shown ("RateSharePopup"));
 		Assert.False (Engine.FindAny ("RateBtn").GetComponent<Button> ().interactable);
+		Host.Ads (false);
+		CryptograpicEncryption.SetInt ("totalGemsScore", 5);
+		Run (2);
+		UnityEngine.Random.InitState (6); // the prompt's roll, then a save
+		Host.Touch ("Obstacles_Barrier_Avoid");
+		Assert.True (Host.Click ("savemeGemButton"));
+		Host.Wait (3.7f);
+		Assert.False (Engine.FindAny ("RateSharePopup").activeSelf);
 	}
 
 	[Fact]
@@ -351,6 +365,15 @@ public class RunTests : GameTest
 			Host.Wait (0.2f);
 			Assert.False (Shown ("MagnetMeter"));
 		}
+		// A ride of 4 s, its 3 s grace, then a magnet of 2 s from a new tile.
+		Run (2);
+		Host.Touch ("vm");
+		Host.Wait (7.1f);
+		Assert.False (CollectableItems.isRajiniMode);
+		new GameObject ("Magnet");
+		Host.Touch ("Magnet");
+		Host.Wait (1.9f);
+		Assert.True (Shown ("MagnetMeter"));
 	}
 
 	[Fact]

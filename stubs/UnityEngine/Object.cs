@@ -112,6 +112,9 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 
+        public static T[] FindObjectsOfType<T>() where T : Object =>
+            Engine.Objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<T>()).ToArray();
+
         public static Object FindObjectOfType(Type type)
         {
             foreach (GameObject go in Engine.Objects)
