@@ -21,8 +21,6 @@ public class CoinDetection : MonoBehaviour {
     public GameObject pickupBlast;
     public ParticleSystem ps;
     public static bool isWaterJump;
-    int Score;
-    float scoreMultiplier;
     float scoreAdd;
     public AudioSource coinPickup;
     public static bool isTrainSwitch = false;

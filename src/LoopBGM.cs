@@ -13,12 +13,7 @@ public class LoopBGM : MonoBehaviour {
     public AudioClip StartClip;
     public AudioClip LoopClip;
 
-    // Use this for initialization
-    // OnEnable also runs before the first Start, so it alone starts the clips.
-    void Start ()
-    {
-    }
-
+    // Runs before the first Start too, so the clips start once on the first activation.
     void OnEnable()
     {
        StartCoroutine(playEngineSound());

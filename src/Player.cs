@@ -55,9 +55,7 @@ public partial class Player : NetworkBehaviour {
 	AudioSource swipeSound, slideSound; 					//Character Jump and slide clips
 	public static bool isSoundStop = true;
 	int currentScore = 0;									//Score of Local Player
-	int Score = 0; 
 	float textBaseScoreIncreaseAnimationSpeed = 0.05f;
-	float scoreMultiplier;
 	float scoreAdd;
 	float lerpSpeed;
 	int currentCoinsScore = 0; 								//Total Coins collected
