@@ -17,7 +17,7 @@ public class MenuTests : GameTest
 	static bool On (string button) => Engine.FindAny (button).GetComponent<Button> ().interactable;
 
 	[Fact]
-	public void J1_LoadingScreen_LoadsMovieFirstThenMenu ()
+	public void LoadingScreen_LoadsMovieFirstThenMenu ()
 	{
 		Host.Start (0);
 		Host.Wait (0.9f);
@@ -33,7 +33,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J2_IntroMovie_StopsAt39sShowsSkipAndLoadsMenu ()
+	public void IntroMovie_StopsAt39sShowsSkipAndLoadsMenu ()
 	{
 		Host.Start (4);
 		Host.Wait (38.9f);
@@ -47,7 +47,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J3_MenuSettings_SavesMovieSlidesBarAndSwapsSoundButtons ()
+	public void MenuSettings_SavesMovieSlidesBarAndSwapsSoundButtons ()
 	{
 		Host.Start (1);
 		Assert.True (CryptograpicEncryption.HasKey ("MoviePlayed"));
@@ -67,7 +67,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J4_SceneChanges_LoadClearLoadMainMenuAndGenTrack ()
+	public void SceneChanges_LoadClearLoadMainMenuAndGenTrack ()
 	{
 		Host.Start (1);
 		Assert.True (Host.Click ("LoadScene"));
@@ -93,7 +93,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J5_CharacterShop_BuysAndSpendsGems ()
+	public void CharacterShop_BuysAndSpendsGems ()
 	{
 		CryptograpicEncryption.SetInt ("totalGemsScore", 60);
 		Host.Start (1);
@@ -112,7 +112,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J6_LevelShop_BuyVillageGrantsShivaji ()
+	public void LevelShop_BuyVillageGrantsShivaji ()
 	{
 		CryptograpicEncryption.SetInt ("totalGemsScore", 100);
 		Host.Start (1);
@@ -130,7 +130,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J7_Loadout_RestoresSwitchesAndRunsVillage ()
+	public void Loadout_RestoresSwitchesAndRunsVillage ()
 	{
 		foreach (string key in new[] { "Village", "Shivaji", "selectedLevel" })
 			CryptograpicEncryption.SetInt (key, 1);
@@ -151,7 +151,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J8_Lootbox_ClaimPaysRewardAndOpensPopup ()
+	public void Lootbox_ClaimPaysRewardAndOpensPopup ()
 	{
 		CryptograpicEncryption.SetInt ("isS1M1", 1);
 		Host.Start (1);
@@ -169,7 +169,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J9_Missions_Set1GoalsMetShowBannerAndAdvanceToSet2 ()
+	public void Missions_Set1GoalsMetShowBannerAndAdvanceToSet2 ()
 	{
 		CryptograpicEncryption.SetInt ("isS1M1", 1);
 		CryptograpicEncryption.SetInt ("S1M3", 1);
@@ -190,7 +190,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J15_ShareAndRate_SendsIntentOpensStoreSavesShareRate ()
+	public void ShareAndRate_SendsIntentOpensStoreSavesShareRate ()
 	{
 		Host.Start (1);
 		Assert.True (Host.Click ("ShareGame"));
@@ -203,7 +203,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J16_AdsFromMenu_NoAdOrOfflineOpensNoRewardPopup_CollectShowsCoins ()
+	public void AdsFromMenu_NoAdOrOfflineOpensNoRewardPopup_CollectShowsCoins ()
 	{
 		CryptograpicEncryption.SetInt ("totalCoinScore", 300);
 		Host.Start (1);

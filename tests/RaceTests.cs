@@ -25,7 +25,7 @@ public class RaceTests : GameTest
 	static bool Active (string name) => Engine.FindAny (name).activeInHierarchy;
 
 	[Fact]
-	public void J18_LobbyToRace_LobbyNameIsTheRacersName ()
+	public void LobbyToRace_LobbyNameIsTheRacersName ()
 	{
 		Race ("Rajini");
 		Assert.Equal (6, SceneManager.GetActiveScene ().buildIndex);
@@ -36,7 +36,7 @@ public class RaceTests : GameTest
 
 	// The countdown from 10 reaches 0, and the runners start, 9 s in.
 	[Fact]
-	public void J19_RaceStart_CountdownHurdlesLanesCameraScore ()
+	public void RaceStart_CountdownHurdlesLanesCameraScore ()
 	{
 		Race ();
 		Host.Wait (1f);
@@ -59,7 +59,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void J20_RaceControl_LanesJumpSlideAndNextTile ()
+	public void RaceControl_LanesJumpSlideAndNextTile ()
 	{
 		Race ();
 		Host.Wait (9.1f);
@@ -81,7 +81,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void J21_RacePickupsAndHits_CoinSavedHitSlowsFlashesShowsEffect ()
+	public void RacePickupsAndHits_CoinSavedHitSlowsFlashesShowsEffect ()
 	{
 		CryptograpicEncryption.SetInt ("totalCoinScore", 5);
 		Race ();
@@ -121,7 +121,7 @@ public class RaceTests : GameTest
 
 	// The lobby countdown from 10 returns at 9 s.
 	[Fact]
-	public void J22_Finish_FirstPlaceScreenFireworksThenLobby ()
+	public void Finish_FirstPlaceScreenFireworksThenLobby ()
 	{
 		Race ("Rajini");
 		Host.Wait (9.1f);
@@ -143,7 +143,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void J22_SecondPlace_CountdownOnlyAfterSecondFinish ()
+	public void SecondPlace_CountdownOnlyAfterSecondFinish ()
 	{
 		Race ("Rajini");
 		Host.Wait (9.1f);
@@ -159,7 +159,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void J22_OpponentLeaves_YouWon ()
+	public void OpponentLeaves_YouWon ()
 	{
 		Race ();
 		Host.Wait (9.1f);
@@ -175,7 +175,7 @@ public class RaceTests : GameTest
 	// The server went back to the lobby first: no first place comes, and the countdown from 9
 	// quits the app 3 + 8 s after the line.
 	[Fact]
-	public void J22_NoFirstPlace_ClientQuits ()
+	public void NoFirstPlace_ClientQuits ()
 	{
 		Race ();
 		Host.Wait (9.1f);
@@ -186,11 +186,13 @@ public class RaceTests : GameTest
 		Host.Wait (0.2f);
 		Assert.True (Application.quitRequested);
 		Assert.Equal (6, SceneManager.GetActiveScene ().buildIndex);
+		// The server is back, so the racers leave its list when the host ends.
+		NetworkServer.active = true;
 	}
 
 	// The no-opponent countdown from 20 quits 19 s in.
 	[Fact]
-	public void J22_NoOpponent_GameEndsAfter19s ()
+	public void NoOpponent_GameEndsAfter19s ()
 	{
 		Race (null, 1);
 		Assert.Null (Host.Opponent);
@@ -203,7 +205,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void J22_PauseApp_YouLeftTheGame ()
+	public void PauseApp_YouLeftTheGame ()
 	{
 		Race ();
 		Host.Wait (9.1f);
@@ -217,7 +219,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void J23_ClientServerRoundTrip_FourLinesForTheLocalPlayer ()
+	public void ClientServerRoundTrip_FourLinesForTheLocalPlayer ()
 	{
 		Race ("Rajini");
 		Assert.Equal (new[] { "I am the client: Rajini", "The client called me to run on the server: Rajini",

@@ -36,7 +36,7 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void J4_RunSceneChanges_RestartAndMenuWithTimeRunning ()
+	public void RunSceneChanges_RestartAndMenuWithTimeRunning ()
 	{
 		Run (3);
 		Host.Key (KeyCode.LeftArrow);
@@ -62,7 +62,7 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void J9_Missions_GoalMetSavesFlagAndShowsBannerFor3s ()
+	public void Missions_GoalMetSavesFlagAndShowsBannerFor3s ()
 	{
 		CryptograpicEncryption.SetInt ("Coins5000", 249);
 		Run (2);
@@ -77,7 +77,7 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void J10_Run_StartLanesJumpScoreAndSavedCharacterWithVehicle ()
+	public void Run_StartLanesJumpScoreAndSavedCharacterWithVehicle ()
 	{
 		CryptograpicEncryption.SetInt ("selectedCharacter", 2);
 		Host.Start (3);
@@ -107,7 +107,7 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void J11_Pickups_CoinsGemsDoubleCoinsAndArrowHint ()
+	public void Pickups_CoinsGemsDoubleCoinsAndArrowHint ()
 	{
 		Run (2);
 		Host.Touch ("coin1");
@@ -129,7 +129,7 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void J12_Crash_DeathNewHighRunAndGameOverCountingUp ()
+	public void Crash_DeathNewHighRunAndGameOverCountingUp ()
 	{
 		CryptograpicEncryption.SetFloat ("highRun", 5);
 		Run (3);
@@ -153,7 +153,7 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void J13_SaveMe_FiveGemsThenTenThenNone ()
+	public void SaveMe_FiveGemsThenTenThenNone ()
 	{
 		CryptograpicEncryption.SetInt ("totalGemsScore", 20);
 		Run (2);
@@ -180,7 +180,7 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void J14_Escape_PausesResumesAndLeavesGameOver ()
+	public void Escape_PausesResumesAndLeavesGameOver ()
 	{
 		Host.Start (2);
 		Host.Wait (0.1f);
@@ -207,7 +207,7 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void J17_SceneDressing_SlideCameraShootersAndMusic ()
+	public void SceneDressing_SlideCameraShootersAndMusic ()
 	{
 		Run (2);
 		Transform cam = Camera.main.transform;
