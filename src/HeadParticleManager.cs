@@ -160,8 +160,7 @@ public partial class HeadParticleManager : NetworkBehaviour
     /// </summary>
     public override bool OnSerialize(NetworkWriter writer, bool forceAll)
     {
-        bool result2 = default(bool);
-        return result2;
+        return false;
     }
 
     public override void OnDeserialize(NetworkReader reader, bool initialState)
@@ -192,7 +191,7 @@ public partial class HeadParticleManager : NetworkBehaviour
         else
         {
             // On a host the command runs directly and no message is sent.
-            if (base.isServer)
+            if (isServer)
             {
                 CmdRunOnServer();
                 return;

@@ -102,11 +102,7 @@ public partial class PlayerControllerScriptM : NetworkBehaviour
 
     public override bool OnSerialize(NetworkWriter writer, bool forceAll)
     {
-        var something = new bool();
-
-
-
-        return something;
+        return false;
     }
 
     public override void OnDeserialize(NetworkReader reader, bool initialState)

@@ -80,7 +80,7 @@ public class ServerClientCom : NetworkBehaviour {
         }
 
         // On a host the command runs directly, and no message is sent.
-        if (base.isServer)
+        if (isServer)
         {
             CmdRunOnServer();
             return;
@@ -90,8 +90,8 @@ public class ServerClientCom : NetworkBehaviour {
         // receiving side reads them in the same order.
         NetworkWriter networkWriter = new NetworkWriter();
         networkWriter.Write((short)0);
-        networkWriter.Write((short)((ushort)5));
-        networkWriter.WritePackedUInt32((uint)ServerClientCom.kCmdCmdRunOnServer);
+        networkWriter.Write((short)5);
+        networkWriter.WritePackedUInt32((uint)kCmdCmdRunOnServer);
         networkWriter.Write(GetComponent<NetworkIdentity>().netId);
         SendCommandInternal(networkWriter, 0, "CmdRunOnServer");
     }
@@ -116,8 +116,8 @@ public class ServerClientCom : NetworkBehaviour {
         NetworkWriter networkWriter = new NetworkWriter();
         networkWriter.Write((short)0);
         // Message type 2 marks an RPC; the rest mirrors the command layout.
-        networkWriter.Write((short)((ushort)2));
-        networkWriter.WritePackedUInt32((uint)ServerClientCom.kRpcRpcRunOnClient);
+        networkWriter.Write((short)2);
+        networkWriter.WritePackedUInt32((uint)kRpcRpcRunOnClient);
         networkWriter.Write(GetComponent<NetworkIdentity>().netId);
         SendRPCInternal(networkWriter, 0, "RpcRunOnClient");
     }
@@ -127,17 +127,16 @@ public class ServerClientCom : NetworkBehaviour {
     /// </summary>
     static ServerClientCom()
     {
-        ServerClientCom.kCmdCmdRunOnServer = -1418681382;
-        NetworkBehaviour.RegisterCommandDelegate(typeof(ServerClientCom), ServerClientCom.kCmdCmdRunOnServer, new NetworkBehaviour.CmdDelegate(ServerClientCom.InvokeCmdCmdRunOnServer));
-        ServerClientCom.kRpcRpcRunOnClient = 625976012;
-        NetworkBehaviour.RegisterRpcDelegate(typeof(ServerClientCom), ServerClientCom.kRpcRpcRunOnClient, new NetworkBehaviour.CmdDelegate(ServerClientCom.InvokeRpcRpcRunOnClient));
+        kCmdCmdRunOnServer = -1418681382;
+        NetworkBehaviour.RegisterCommandDelegate(typeof(ServerClientCom), kCmdCmdRunOnServer, new NetworkBehaviour.CmdDelegate(InvokeCmdCmdRunOnServer));
+        kRpcRpcRunOnClient = 625976012;
+        NetworkBehaviour.RegisterRpcDelegate(typeof(ServerClientCom), kRpcRpcRunOnClient, new NetworkBehaviour.CmdDelegate(InvokeRpcRpcRunOnClient));
         // Registers the behaviour name for the script check done when client and server connect.
         NetworkCRC.RegisterBehaviour("ServerClientCom", 0);
     }
     public override bool OnSerialize(NetworkWriter writer, bool forceAll)
     {
-        bool flag = default(bool);
-        return flag;
+        return false;
     }
 
     public override void OnDeserialize(NetworkReader reader, bool initialState)

@@ -50,11 +50,7 @@ public partial class TrackGeneratorM : NetworkBehaviour {
 
     public override bool OnSerialize(NetworkWriter writer, bool forceAll)
     {
-        var something = new bool();
-
-
-
-        return something;
+        return false;
     }
 
     public override void OnDeserialize(NetworkReader reader, bool initialState)
