@@ -54,7 +54,7 @@ public class EnvironmentGeneratorM : NetworkBehaviour
             for (int i = 0; i < EnvironmentPrefabs.Count; i++)
             {
                 GameObject instance =
-                Instantiate(EnvironmentPrefabs[i]) as GameObject;
+                Instantiate(EnvironmentPrefabs[i]);
                 instance.transform.parent = gameObject.transform;
                  CurrentPrefabs.Add(instance);
                 instance.SetActive(false);

@@ -66,8 +66,7 @@ public class ObjectPoolManagerM
         if (objectsPool.Any())
         {
 
-            var go = Instance.GetPool(type).Spawn(instantiateVector, Quaternion.identity);
-            return go;
+            return Instance.GetPool(type).Spawn(instantiateVector, Quaternion.identity);
         }
         return null;
     }

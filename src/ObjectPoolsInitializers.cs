@@ -40,10 +40,8 @@ public class ObjectPoolsInitializers : MonoBehaviour
 	public ObjectPoolM GetPool (GameObject poolGameObject, int poolSize)
 	{
 		// The per-object callback given to the pool has an empty body.
-		ObjectPoolM objectPool = new ObjectPoolM (poolGameObject, poolSize, delegate(GameObject go) {
+		return new ObjectPoolM (poolGameObject, poolSize, delegate(GameObject go) {
 		});
-
-		return objectPool;
 	
 	}
 }

@@ -33,13 +33,11 @@ public class ObjectPoolsInitializersM : MonoBehaviour
         
     }
 
-    public
- ObjectPoolM GetPool(GameObject poolGameObject, int poolSize)
+    public ObjectPoolM GetPool(GameObject poolGameObject, int poolSize)
     {
         // The third argument is an empty lambda.
-        var initializedPool = new ObjectPoolM(poolGameObject, poolSize, go =>
+        return new ObjectPoolM(poolGameObject, poolSize, go =>
         {
         });
-        return initializedPool;
     }
 }

@@ -26,12 +26,12 @@ public class ObstacleDetection : MonoBehaviour
 
 		// A missing saved total starts at 0.
 		if (CryptograpicEncryption.HasKey ("totalCoinScore")) {
-			totalCoinScore = (int)CryptograpicEncryption.GetInt ("totalCoinScore");
+			totalCoinScore = CryptograpicEncryption.GetInt ("totalCoinScore");
 		} else {
 			totalCoinScore = 0;
 		}
 		if (CryptograpicEncryption.HasKey ("totalGemsScore")) {
-			totalGemsScore = (int)CryptograpicEncryption.GetInt ("totalGemsScore");
+			totalGemsScore = CryptograpicEncryption.GetInt ("totalGemsScore");
 		} else {
 			totalGemsScore = 0;
 		}
