@@ -36,8 +36,8 @@ public partial class Player : NetworkBehaviour {
 
 	GameplayUIManagerM gm; 
 
-	bool isOnce = true; 									//To control variable only single time in Udate() function
-	bool isOnce1 = true;									//Same as above
+	bool isOnceCameraOff = true; 							//To control variable only single time in Udate() function
+	bool isOnceCameraOn = true;								//Same as above
 	Vector3 velocity = Vector3.zero; 
 	float exitCountdown = 10.0f; 							//Variable used to countdown before returning to Lobby
 	float returnCountdown = 9.0f; 							//Same as above
@@ -62,9 +62,9 @@ public partial class Player : NetworkBehaviour {
 	int totalCoinScore; 
 	GameObject ReturningTextGo; 							//Result screen GameObject
 	GameObject ReturningCountGo;							//Coutdown variable GameObject 
-	bool isOnce2 = true; 									//To control variable only single time in Udate() function
-	bool isOnce3 = true;									// Same as above
-	bool isOnce5 = true;									// Same as above
+	bool isOnceOpponentLeft = true; 						//To control variable only single time in Udate() function
+	bool isOnceSetup = true;								// Same as above
+	bool isOnceYouLeft = true;								// Same as above
 
 	AudioSource ShootSound;									// Fish Shooting Sound for Local Character generated on Hurdle
 
@@ -183,7 +183,7 @@ public partial class Player : NetworkBehaviour {
 	{
 		// Runs once per instance, so both the local and remote copies start their own no-opponent
 		// countdown.
-		if (isOnce3) {												//Using bool to execute single time
+		if (isOnceSetup) {												//Using bool to execute single time
 			if (isLocalPlayer) {
 
 				PlayerCanvas.canvas.WriteP1NameText (playerName);
@@ -203,7 +203,7 @@ public partial class Player : NetworkBehaviour {
 				StartCoroutine (NMCountdownCoroutine ());
 			}
 
-			isOnce3 = false;
+			isOnceSetup = false;
 		}
 		if(!isLocalPlayer)				//Local pkayer executes
 		{
@@ -214,16 +214,16 @@ public partial class Player : NetworkBehaviour {
 		if (gm.isStart) 
 		{		
 			
-			if (isOnce1) {
+			if (isOnceCameraOn) {
 
 				mainCamera.SetActive (true);							//Enabling main camera on start of runtime
-				isOnce1 = false;
+				isOnceCameraOn = false;
 			}
 
 				// Leaving is detected by exact text match, so this string must stay identical to
-				// the one written in OnDisable. isOnce2 keeps the Invoke from being queued every
-				// frame.
-				if (ReturningTextGo.GetComponent<Text> ().text == "Opponent Left the Game" && isOnce2) {		//Happens when opponent leaves game
+				// the one written in OnDisable. isOnceOpponentLeft keeps the Invoke from being queued
+				// every frame.
+				if (ReturningTextGo.GetComponent<Text> ().text == "Opponent Left the Game" && isOnceOpponentLeft) {		//Happens when opponent leaves game
 
 					for (int i = 0; i < hurdles.Length; i++) {
 						hurdles [i].SetActive (false);
@@ -232,10 +232,10 @@ public partial class Player : NetworkBehaviour {
 					PlayerCanvas.canvas.ShowFinishScreen ();
 					isFinished = true;
 					Invoke ("PlayerLeftWin", 5.0f);
-					isOnce2 = false;
+					isOnceOpponentLeft = false;
 				}
 				// Must match the text written in OnApplicationPause exactly.
-				if (ReturningTextGo.GetComponent<Text> ().text == "You Left the Game" && isOnce5) {
+				if (ReturningTextGo.GetComponent<Text> ().text == "You Left the Game" && isOnceYouLeft) {
 
 					for (int i = 0; i < hurdles.Length; i++) {
 						hurdles [i].SetActive (false);
@@ -245,7 +245,7 @@ public partial class Player : NetworkBehaviour {
 					PlayerCanvas.canvas.ShowFinishScreen ();
 					isFinished = true;
 					Invoke ("PlayerLeftWin", 5.0f);
-					isOnce5 = false;
+					isOnceYouLeft = false;
 				}
 			if (gm.isStartControl) 							//Swiping functionality 
 			{
@@ -315,12 +315,12 @@ public partial class Player : NetworkBehaviour {
 		} 
 		else {
 
-			if (isOnce) {
+			if (isOnceCameraOff) {
 				// Before the race starts the local camera is switched off once. It is switched on
 				// again through this reference when isStart turns true: Camera.main would not find it.
 				mainCamera = GameObject.Find("LocalPlayerCamera");
 				mainCamera.SetActive (false);
-				isOnce = false;
+				isOnceCameraOff = false;
 			} 
 		}
 		// && binds tighter than ||, so the fade also runs whenever the opponent-left text is
@@ -916,8 +916,8 @@ public partial class Player : NetworkBehaviour {
 			if (ReturningTextGo != null) 
 				ReturningTextGo.GetComponent<Text> ().enabled = true;
 
-			// Written into the shared result text so that Update's isOnce5 branch picks it up on
-			// resume.
+			// Written into the shared result text so that Update's isOnceYouLeft branch picks it up
+			// on resume.
 			PlayerCanvas.canvas.WriteGameStatusText ("You Loose!");
 			PlayerCanvas.canvas.WriteReturningText ("You Left the Game");
 

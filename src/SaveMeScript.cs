@@ -25,7 +25,7 @@ public class SaveMeScript : MonoBehaviour
     bool isCancelGO = true;
     float waitTime = 5.0f;
     private int RandNum ;
-    int i ;
+    int savemeUsed ;
     public static bool isIntres;
     public Button RateBtn ;
 
@@ -452,8 +452,8 @@ public class SaveMeScript : MonoBehaviour
         }
         if(CryptograpicEncryption.HasKey("MSet2Completed") && !CryptograpicEncryption.HasKey("S3M1")) 
         {
-            ++i;
-            if(i == 2)
+            ++savemeUsed;
+            if(savemeUsed == 2)
             {
                  CryptograpicEncryption.SetInt("S3M1",1);
             }
