@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 using Prototype.NetworkLobby;
-using UnityS= UnityEngine.SceneManagement;
 
 
 /// <summary>
