@@ -28,7 +28,7 @@ public class RaceTests : GameTest
 	public void LobbyToRace_LobbyNameIsTheRacersName ()
 	{
 		Race ("Rajini");
-		Assert.Equal (6, SceneManager.GetActiveScene ().buildIndex);
+		Assert.Equal (Host.RaceScene, SceneManager.GetActiveScene ().buildIndex);
 		Assert.Equal ("Rajini", Host.Runner.name);
 		Assert.Equal ("Rajini", TextOf ("p1Name"));
 		Assert.Equal ("Player2", TextOf ("p2Name"));
@@ -137,7 +137,7 @@ public class RaceTests : GameTest
 		Host.Touch ("Finish", false, Host.Opponent);
 		Assert.Equal ("Returning to Lobby in...", TextOf ("Returning"));
 		Host.Wait (8.85f);
-		Assert.Equal (6, SceneManager.GetActiveScene ().buildIndex);
+		Assert.Equal (Host.RaceScene, SceneManager.GetActiveScene ().buildIndex);
 		Host.Wait (0.15f);
 		Assert.Equal (5, SceneManager.GetActiveScene ().buildIndex);
 	}
@@ -185,7 +185,7 @@ public class RaceTests : GameTest
 		Assert.False (Application.quitRequested);
 		Host.Wait (0.2f);
 		Assert.True (Application.quitRequested);
-		Assert.Equal (6, SceneManager.GetActiveScene ().buildIndex);
+		Assert.Equal (Host.RaceScene, SceneManager.GetActiveScene ().buildIndex);
 		// The server is back, so the racers leave its list when the host ends.
 		NetworkServer.active = true;
 	}
