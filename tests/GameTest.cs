@@ -26,6 +26,9 @@ public abstract class GameTest : IDisposable
 
 	public void Dispose ()
 	{
+		// A racer leaves the server's static list only while the server is up, so a test that cut
+		// it off would hand its racers on to the next race.
+		NetworkServer.active = true;
 		Engine.Reset ();
 	}
 

@@ -186,8 +186,6 @@ public class RaceTests : GameTest
 		Host.Wait (0.2f);
 		Assert.True (Application.quitRequested);
 		Assert.Equal (Host.RaceScene, SceneManager.GetActiveScene ().buildIndex);
-		// The server is back, so the racers leave its list when the host ends.
-		NetworkServer.active = true;
 	}
 
 	// The no-opponent countdown from 20 quits 19 s in.
